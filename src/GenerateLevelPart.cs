@@ -1,0 +1,59 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class GenerateLevelPart : UnityEngine.MonoBehaviour
+{
+	public GameObject Part;
+
+	public bool[] Places;
+
+	public GenerateLevelPart()
+	{
+	}
+
+	/// <summary>
+	/// Places must have at least 16 elements or the loop throws.
+	/// </summary>
+	public virtual void Start()
+	{
+		int i = 0;
+		while (i < 16)
+		{
+			Places[i] = false;
+			i++;
+		}
+		// Places 5 to 11 parts, since the upper bound of the int Range is exclusive.
+		int num = UnityEngine.Random.Range(5, 12);
+		for (int j = 0; j < num; j++)
+		{
+			// Retries until it finds a free slot. With at most 11 of 16 slots taken, a free slot
+			// always exists.
+			bool flag = false;
+			while (!flag)
+			{
+				// The result is 0..15, so it stays inside Places.
+				int num2 = (int)UnityEngine.Random.Range(0f, 15.99f);
+				if (!Places[num2])
+				{
+					Places[num2] = true;
+					flag = true;
+					GameObject gameObject = UnityEngine.Object.Instantiate(Part, new Vector3(0, 0, base.gameObject.transform.position.z), Quaternion.identity, base.gameObject.transform);
+					// Slot angle step is 22 degrees, so 16 slots span 0 to 330 degrees and do not
+					// quite close the circle.
+					int num3 = 22 * num2;
+					Vector3 eulerAngles = gameObject.transform.eulerAngles;
+					float num4;
+					eulerAngles.@z = num4 = num3;
+					Vector3 vector;
+					gameObject.transform.eulerAngles = vector = eulerAngles;
+				}
+			}
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+}
