@@ -11,6 +11,7 @@ public class GameCenter_Auth : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
+		Social.localUser.Authenticate(ProcessAuthentication);
 	}
 
 	public virtual void Update()
