@@ -13,7 +13,7 @@ namespace UnityEngine
 		// Builds the scene of that name; the host sets it.
 		public static Action<string> buildScene;
 
-		public static int frameCount;
+		internal static int frameCount;
 
 		internal static List<GameObject> doomed = new List<GameObject>();
 
