@@ -48,14 +48,15 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 						CurrPos = (int)Mathf.Round(base.gameObject.transform.position.z);
 						Running = true;
 						DoubleJumpTime = 2f;
-						// A segment at z = -10 or less is destroyed, and a new one is spawned at
-						// maxObjects - 10 (40 by default), which keeps the tunnel length constant.
+						// A segment at z = -10 or less is destroyed, and a new one is spawned
+						// maxObjects further on (40 by default, 39 for one a double jump took to
+						// -11), which keeps the tunnel length constant.
 						if (!(base.gameObject.transform.position.z > (float)(-10)))
 						{
 							// StartBlock segments are removed without a replacement.
 							if (!StartBlock)
 							{
-								UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3((float)0, (float)0, (float)(LevelGeneration.maxObjects - 10)), Quaternion.identity);
+								UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3((float)0, (float)0, (float)(LevelGeneration.maxObjects + CurrPos)), Quaternion.identity);
 							}
 							UnityEngine.Object.Destroy(base.gameObject);
 						}
@@ -104,7 +105,7 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 					{
 						if (!StartBlock)
 						{
-							UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3((float)0, (float)0, (float)(LevelGeneration.maxObjects - 10)), Quaternion.identity);
+							UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3((float)0, (float)0, (float)(LevelGeneration.maxObjects + CurrPos)), Quaternion.identity);
 						}
 						UnityEngine.Object.Destroy(base.gameObject);
 					}

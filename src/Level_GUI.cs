@@ -160,7 +160,7 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 		{
 			if (Trigger.Lost)
 			{
-				if (!(PanelOffset > (float)Screen.height))
+				if (!(PanelOffset > (float)Screen.height) && Event.current.type == EventType.Repaint)
 				{
 					// Eases toward Screen.height. The +1 stops it from stalling just short of the
 					// target, so the check above can end.
@@ -220,7 +220,7 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (!(PanelOffset < (float)1))
+				if (!(PanelOffset < (float)1) && Event.current.type == EventType.Repaint)
 				{
 					// Exponential slide up toward 0. The < 1 threshold stops it from creeping
 					// forever.
@@ -284,12 +284,13 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 						GUI.Label(new Rect((float)(Screen.height / 8), (float)(Screen.height / 4 + Screen.height / 4 + 20), (float)(Screen.width - Screen.height / 8), (float)(Screen.height / 8)), "Special ability:\nTap twice to perfrom\na double jump!", Alert_Text);
 					}
 					int num4 = (int)GameTime;
-					// Hundredths are not zero-padded, so 59.05 shows as "59:5".
 					int num5 = (int)((GameTime - (float)num4) * 100f);
-					GUI.Label(new Rect((float)0, PanelOffset + (float)(Screen.height / 16), (float)Screen.width, (float)(Screen.height / 16)), num4 + ":" + num5, Interface_Text2);
-					// The clock ticks inside OnGUI, which can run several times per frame, so it
-					// may run faster than real time.
-					GameTime -= Time.deltaTime;
+					GUI.Label(new Rect((float)0, PanelOffset + (float)(Screen.height / 16), (float)Screen.width, (float)(Screen.height / 16)), num4 + ":" + num5.ToString("00"), Interface_Text2);
+					// OnGUI runs for each GUI event, so the clock ticks only on the frame's Repaint.
+					if (Event.current.type == EventType.Repaint)
+					{
+						GameTime -= Time.deltaTime;
+					}
 					// Reaching 0 ends the round through Trigger.end.
 					if (!(GameTime > (float)0))
 					{
@@ -362,7 +363,7 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 			{
 				// Stops once the offset passes -Screen.width, which can overshoot by one frame's
 				// 1500 px/s step.
-				if (!(SlideOffset < (float)(-Screen.width)))
+				if (!(SlideOffset < (float)(-Screen.width)) && Event.current.type == EventType.Repaint)
 				{
 					SlideOffset -= Time.deltaTime * (float)1500;
 				}
@@ -377,7 +378,7 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 		}
 		if (ShowInformation)
 		{
-			if (!(PanelOffset > (float)(Screen.height + Screen.height / 8)))
+			if (!(PanelOffset > (float)(Screen.height + Screen.height / 8)) && Event.current.type == EventType.Repaint)
 			{
 				// Slides the panel down an extra eighth of the screen to make room for the credit
 				// lines.

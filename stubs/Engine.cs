@@ -85,13 +85,18 @@ namespace UnityEngine
 					Send(component, "Update");
 				}
 			}
-			GUI.drawing = new List<GUI.Drawn>();
 			GUI.tapTaken = false;
-			foreach (GameObject go in scene)
+			// OnGUI runs once for each GUI event, at least Layout and then Repaint; Repaint's is shown.
+			foreach (EventType type in new[] { EventType.Layout, EventType.Repaint })
 			{
-				foreach (Component component in go.components.ToArray())
+				Event.current.type = type;
+				GUI.drawing = new List<GUI.Drawn>();
+				foreach (GameObject go in scene)
 				{
-					Send(component, "OnGUI");
+					foreach (Component component in go.components.ToArray())
+					{
+						Send(component, "OnGUI");
+					}
 				}
 			}
 			GUI.shown = GUI.drawing;

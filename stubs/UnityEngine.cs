@@ -410,6 +410,19 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType
+	{
+		Layout,
+		Repaint
+	}
+
+	public class Event
+	{
+		public static Event current = new Event();
+
+		public EventType type;
+	}
+
 	public static class Application
 	{
 		public static void LoadLevel(string name)

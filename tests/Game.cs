@@ -61,6 +61,14 @@ static class Game
 		return Engine.objects.Select(go => go.GetComponent<T>()).Where(c => c != null).ToList();
 	}
 
+	// A collider under the player that the tunnel does not move: the player does not fall.
+	public static void Floor()
+	{
+		GameObject floor = new GameObject();
+		floor.transform.position = new Vector3(0f, -3f, 0f);
+		floor.AddComponent<Collider>().radius = 0.4f;
+	}
+
 	// Takes every collider but the Trigger's out of the scene: nothing is under the player.
 	public static void RemoveFloor()
 	{

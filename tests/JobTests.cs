@@ -12,7 +12,9 @@ public class JobTests
 		Assert.Contains("Gears", Program.Listing());
 		Assert.DoesNotContain("[ModeArcade]", Program.Listing());
 		Game.Click("Play");
-		Program.Wait(1f);
+		Program.Wait(0.25f);
+		Assert.DoesNotContain("[ModeOneMinute]", Program.Listing());
+		Program.Wait(0.75f);
 		Assert.Contains("[ModeOneMinute]", Program.Listing());
 		Game.Click("ModeArcade");
 		Assert.False(Level_GUI.Startscreen);
@@ -69,6 +71,7 @@ public class JobTests
 	public void ArcadeTaps()
 	{
 		Game.Round("ModeArcade");
+		Game.Floor();
 		ForwardLevel block = Game.All<ForwardLevel>().Single(f => f.StartBlock);
 		PlayerAnimation player = Game.All<PlayerAnimation>().Single();
 		Game.Tap();
@@ -93,6 +96,7 @@ public class JobTests
 	public void OneMinuteRound()
 	{
 		Game.Round("ModeOneMinute");
+		Game.Floor();
 		ForwardLevel block = Game.All<ForwardLevel>().Single(f => f.StartBlock);
 		Renderer player = Game.All<PlayerAnimation>().Single().GetComponent<Renderer>();
 		Program.Wait(3.5f);
@@ -115,6 +119,18 @@ public class JobTests
 		Assert.Equal(2, Level_GUI.Points);
 		Program.Wait(2.2f);
 		Assert.Equal(-2f, block.transform.position.z, 1);
+		// A double jump that takes the last rings past -10 leaves no gap and no two rings in one place.
+		Game.Tap();
+		Program.Wait(1.1f);
+		Game.Tap();
+		Program.Wait(1.1f);
+		Game.Tap();
+		Program.Wait(0.15f);
+		Game.Tap();
+		Program.Wait(2.2f);
+		Game.Tap();
+		Program.Wait(1.1f);
+		Assert.Equal(Enumerable.Range(-10, 51), Game.All<GenerateLevelPart>().Select(r => (int)Mathf.Round(r.transform.position.z)).OrderBy(z => z));
 		Program.Wait(8f);
 		Assert.True(Trigger.Lost);
 	}

@@ -85,9 +85,7 @@ public class RuleTests
 		Program.Wait(0.9f);
 		Assert.False(Trigger.Lost);
 		Program.Wait(0.3f);
-		GameObject floor = new GameObject();
-		floor.transform.position = new Vector3(0f, -3f, 0f);
-		floor.AddComponent<Collider>().radius = 0.4f;
+		Game.Floor();
 		Program.Wait(1f);
 		Assert.False(Trigger.Lost);
 		// Level_GUI calls Trigger.end each frame once a one-minute round's clock is out.
