@@ -1,8 +1,6 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using UnityScript.Lang;
 
 /// <summary>
 /// Draws every menu and the HUD in OnGUI, and counts taps as points. Game state is held in statics
@@ -470,12 +468,12 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 		public void Invoke(bool scores)
 		{
 			// Only the local user's entries count toward BestScore. The others are skipped.
-			if (((Array)Context.Board.scores).Length != 0)
+			if (Context.Board.scores.Length != 0)
 			{
 				// The highest value wins regardless of entry order.
-				for (int i = 0; i < Extensions.get_length((Array)Context.Board.scores); i++)
+				for (int i = 0; i < Context.Board.scores.Length; i++)
 				{
-					if (Context.Board.scores[i].value > Context.BestScore && ((IUserProfile)Social.localUser).id == Context.Board.scores[i].userID)
+					if (Context.Board.scores[i].value > Context.BestScore && Social.localUser.id == Context.Board.scores[i].userID)
 					{
 						Context.BestScore = (int)Context.Board.scores[i].value;
 					}
