@@ -79,12 +79,9 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 								}
 							}
 						}
-						float z = base.gameObject.transform.position.z - Time.deltaTime * GameSpeed;
 						Vector3 position = base.gameObject.transform.position;
-						float num;
-						position.@z = num = z;
-						Vector3 vector;
-						base.gameObject.transform.position = vector = position;
+						position.z -= Time.deltaTime * GameSpeed;
+						base.gameObject.transform.position = position;
 						// The move stops once z falls to CurrPos - 1 or below. Because of frame
 						// overshoot, the resting z is not exactly integral, and the next tap
 						// re-rounds it.
@@ -112,12 +109,9 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 				}
 				if (Running)
 				{
-					float z2 = base.gameObject.transform.position.z - Time.deltaTime * GameSpeed;
-					Vector3 position2 = base.gameObject.transform.position;
-					float num2;
-					position2.@z = num2 = z2;
-					Vector3 vector2;
-					base.gameObject.transform.position = vector2 = position2;
+					Vector3 position = base.gameObject.transform.position;
+					position.z -= Time.deltaTime * GameSpeed;
+					base.gameObject.transform.position = position;
 					if (!(base.gameObject.transform.position.z > (float)(CurrPos - 1)))
 					{
 						Running = false;

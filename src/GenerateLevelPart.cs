@@ -41,12 +41,9 @@ public class GenerateLevelPart : UnityEngine.MonoBehaviour
 					GameObject gameObject = UnityEngine.Object.Instantiate(Part, new Vector3(0, 0, base.gameObject.transform.position.z), Quaternion.identity, base.gameObject.transform);
 					// Slot angle step is 22 degrees, so 16 slots span 0 to 330 degrees and do not
 					// quite close the circle.
-					int num3 = 22 * num2;
 					Vector3 eulerAngles = gameObject.transform.eulerAngles;
-					float num4;
-					eulerAngles.@z = num4 = num3;
-					Vector3 vector;
-					gameObject.transform.eulerAngles = vector = eulerAngles;
+					eulerAngles.z = 22 * num2;
+					gameObject.transform.eulerAngles = eulerAngles;
 				}
 			}
 		}

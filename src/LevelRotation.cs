@@ -29,21 +29,15 @@ public class LevelRotation : UnityEngine.MonoBehaviour
 		{
 			if (direction < 1)
 			{
-				float z = base.gameObject.transform.eulerAngles.z + Time.deltaTime * RotSpeed;
 				Vector3 eulerAngles = base.gameObject.transform.eulerAngles;
-				float num;
-				eulerAngles.@z = num = z;
-				Vector3 vector;
-				base.gameObject.transform.eulerAngles = vector = eulerAngles;
+				eulerAngles.z += Time.deltaTime * RotSpeed;
+				base.gameObject.transform.eulerAngles = eulerAngles;
 			}
 			else
 			{
-				float z2 = base.gameObject.transform.eulerAngles.z - Time.deltaTime * RotSpeed;
-				Vector3 eulerAngles2 = base.gameObject.transform.eulerAngles;
-				float num2;
-				eulerAngles2.@z = num2 = z2;
-				Vector3 vector2;
-				base.gameObject.transform.eulerAngles = vector2 = eulerAngles2;
+				Vector3 eulerAngles = base.gameObject.transform.eulerAngles;
+				eulerAngles.z -= Time.deltaTime * RotSpeed;
+				base.gameObject.transform.eulerAngles = eulerAngles;
 			}
 		}
 	}

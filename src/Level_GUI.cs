@@ -94,14 +94,11 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		int x = 1;
 		// Parks the trigger at x = 1. The scene signals success by moving it back to x = 0, which
 		// Update reads as a sign-in.
 		Vector3 position = LeaderboardTrigger.transform.position;
-		float num;
-		position.@x = num = x;
-		Vector3 vector;
-		LeaderboardTrigger.transform.position = vector = position;
+		position.x = 1;
+		LeaderboardTrigger.transform.position = position;
 	}
 
 	public virtual void Update()
@@ -173,12 +170,9 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 					// trigger fire.
 					if (!(UnityEngine.Random.Range((float)0, (float)6) > 1f))
 					{
-						int x = 1;
 						Vector3 position = AdTrigger.transform.position;
-						float num;
-						position.@x = num = x;
-						Vector3 vector;
-						AdTrigger.transform.position = vector = position;
+						position.x = 1;
+						AdTrigger.transform.position = position;
 					}
 					// prev = 2 makes the next scene show the lost panel sliding away, so the
 					// transition looks continuous.
@@ -226,10 +220,9 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 				}
 				GUI.Label(new Rect((float)0, (float)0, (float)Screen.width, PanelOffset + (float)(Screen.height / 16)), string.Empty, Interface_Background);
 				GUI.Label(new Rect((float)0, PanelOffset, (float)Screen.width, (float)(Screen.height / 16)), Points + " Points", Interface_Text2);
-				int num2 = prev;
 				// prev selects which panel (1 = start menu, 2 = lost screen) is drawn sliding out.
 				// Its buttons are decorative and their results are ignored.
-				if (num2 == 1)
+				if (prev == 1)
 				{
 					GUI.Label(new Rect((float)0, (float)(Screen.height / 4) - (float)Screen.height + PanelOffset, (float)Screen.width, (float)(Screen.height / 4)), "Gears", Interface_Text);
 					GUI.Button(new Rect(SlideOffset + (float)Screen.width, (float)(Screen.height / 2 + Screen.height / 8) - (float)Screen.height + PanelOffset, (float)(Screen.width / 2), (float)(Screen.width / 2)), string.Empty, ModeArcade);
@@ -242,7 +235,7 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 				}
 				else
 				{
-					if (num2 == 2)
+					if (prev == 2)
 					{
 						GUI.Label(new Rect((float)0, -((float)Screen.height) + PanelOffset, (float)Screen.width, (float)(Screen.height / 4)), "You Lost", Interface_Text);
 						GUI.Label(new Rect((float)0, -((float)Screen.height) + PanelOffset + (float)(Screen.height / 4) + (float)(Screen.height / 8), (float)Screen.width, (float)(Screen.height / 8)), "You Reached " + Points + " Points", Interface_Text2);
