@@ -24,26 +24,26 @@ public class GenerateLevelPart : UnityEngine.MonoBehaviour
 			i++;
 		}
 		// Places 5 to 11 parts, since the upper bound of the int Range is exclusive.
-		int num = UnityEngine.Random.Range(5, 12);
-		for (int j = 0; j < num; j++)
+		int count = UnityEngine.Random.Range(5, 12);
+		for (int j = 0; j < count; j++)
 		{
 			// Retries until it finds a free slot. With at most 11 of 16 slots taken, a free slot
 			// always exists.
-			bool flag = false;
-			while (!flag)
+			bool placed = false;
+			while (!placed)
 			{
 				// The result is 0..15, so it stays inside Places.
-				int num2 = (int)UnityEngine.Random.Range(0f, 15.99f);
-				if (!Places[num2])
+				int slot = (int)UnityEngine.Random.Range(0f, 15.99f);
+				if (!Places[slot])
 				{
-					Places[num2] = true;
-					flag = true;
-					GameObject gameObject = UnityEngine.Object.Instantiate(Part, new Vector3(0, 0, base.gameObject.transform.position.z), Quaternion.identity, base.gameObject.transform);
+					Places[slot] = true;
+					placed = true;
+					GameObject newPart = UnityEngine.Object.Instantiate(Part, new Vector3(0, 0, gameObject.transform.position.z), Quaternion.identity, gameObject.transform);
 					// Slot angle step is 22 degrees, so 16 slots span 0 to 330 degrees and do not
 					// quite close the circle.
-					Vector3 eulerAngles = gameObject.transform.eulerAngles;
-					eulerAngles.z = 22 * num2;
-					gameObject.transform.eulerAngles = eulerAngles;
+					Vector3 eulerAngles = newPart.transform.eulerAngles;
+					eulerAngles.z = 22 * slot;
+					newPart.transform.eulerAngles = eulerAngles;
 				}
 			}
 		}

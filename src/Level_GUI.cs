@@ -261,22 +261,22 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 					// gives (65-60)/2 = 2, and 61 gives 0, shown as "Go".
 					if (Countdown && !(GameTime >= (float)68) && !(GameTime <= (float)60))
 					{
-						int num3 = (int)((GameTime - (float)60) / 2f);
-						if (num3 == 0)
+						int count = (int)((GameTime - 60) / 2f);
+						if (count == 0)
 						{
 							GUI.Label(new Rect((float)0, (float)(Screen.height / 4), (float)Screen.width, (float)(Screen.height / 4)), "Go", Interface_Countdown);
 						}
 						else
 						{
-							GUI.Label(new Rect((float)0, (float)(Screen.height / 4), (float)Screen.width, (float)(Screen.height / 4)), num3.ToString(), Interface_Countdown);
+							GUI.Label(new Rect((float)0, (float)(Screen.height / 4), (float)Screen.width, (float)(Screen.height / 4)), count.ToString(), Interface_Countdown);
 						}
 						GUI.Label(new Rect((float)0, (float)(Screen.height / 4 + Screen.height / 4 + 20), (float)Screen.width, (float)(Screen.height / 8)), string.Empty, Alert_Background);
 						GUI.Label(new Rect((float)10, (float)(Screen.height / 4 + Screen.height / 4 + 10 + 20), (float)(Screen.height / 8 - 20), (float)(Screen.height / 8 - 20)), "!", Alert_Text2);
 						GUI.Label(new Rect((float)(Screen.height / 8), (float)(Screen.height / 4 + Screen.height / 4 + 20), (float)(Screen.width - Screen.height / 8), (float)(Screen.height / 8)), "Special ability:\nTap twice to perfrom\na double jump!", Alert_Text);
 					}
-					int num4 = (int)GameTime;
-					int num5 = (int)((GameTime - (float)num4) * 100f);
-					GUI.Label(new Rect((float)0, PanelOffset + (float)(Screen.height / 16), (float)Screen.width, (float)(Screen.height / 16)), num4 + ":" + num5.ToString("00"), Interface_Text2);
+					int seconds = (int)GameTime;
+					int hundredths = (int)((GameTime - seconds) * 100f);
+					GUI.Label(new Rect((float)0, PanelOffset + (float)(Screen.height / 16), (float)Screen.width, (float)(Screen.height / 16)), seconds + ":" + hundredths.ToString("00"), Interface_Text2);
 					// OnGUI runs for each GUI event, so the clock ticks only on the frame's Repaint.
 					if (Event.current.type == EventType.Repaint)
 					{
@@ -458,7 +458,7 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 			this.Context = context;
 		}
 
-		public void Invoke(bool scores)
+		public void Invoke(bool success)
 		{
 			// Only the local user's entries count toward BestScore. The others are skipped.
 			if (Context.Board.scores.Length != 0)
