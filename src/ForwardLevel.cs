@@ -51,12 +51,12 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 						// A segment at z = -10 or less is destroyed, and a new one is spawned
 						// maxObjects further on (40 by default, 39 for one a double jump took to
 						// -11), which keeps the tunnel length constant.
-						if (!(base.gameObject.transform.position.z > (float)(-10)))
+						if (!(base.gameObject.transform.position.z > -10))
 						{
 							// StartBlock segments are removed without a replacement.
 							if (!StartBlock)
 							{
-								UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3((float)0, (float)0, (float)(LevelGeneration.maxObjects + CurrPos)), Quaternion.identity);
+								UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3(0, 0, LevelGeneration.maxObjects + CurrPos), Quaternion.identity);
 							}
 							UnityEngine.Object.Destroy(base.gameObject);
 						}
@@ -85,7 +85,7 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 						// The move stops once z falls to CurrPos - 1 or below. Because of frame
 						// overshoot, the resting z is not exactly integral, and the next tap
 						// re-rounds it.
-						if (!(base.gameObject.transform.position.z > (float)(CurrPos - 1)))
+						if (!(base.gameObject.transform.position.z > CurrPos - 1))
 						{
 							Running = false;
 						}
@@ -98,11 +98,11 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 				{
 					CurrPos = (int)Mathf.Round(base.gameObject.transform.position.z);
 					Running = true;
-					if (!(base.gameObject.transform.position.z > (float)(-10)))
+					if (!(base.gameObject.transform.position.z > -10))
 					{
 						if (!StartBlock)
 						{
-							UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3((float)0, (float)0, (float)(LevelGeneration.maxObjects + CurrPos)), Quaternion.identity);
+							UnityEngine.Object.Instantiate(LevelGeneration.GenObject, new Vector3(0, 0, LevelGeneration.maxObjects + CurrPos), Quaternion.identity);
 						}
 						UnityEngine.Object.Destroy(base.gameObject);
 					}
@@ -112,7 +112,7 @@ public class ForwardLevel : UnityEngine.MonoBehaviour
 					Vector3 position = base.gameObject.transform.position;
 					position.z -= Time.deltaTime * GameSpeed;
 					base.gameObject.transform.position = position;
-					if (!(base.gameObject.transform.position.z > (float)(CurrPos - 1)))
+					if (!(base.gameObject.transform.position.z > CurrPos - 1))
 					{
 						Running = false;
 					}

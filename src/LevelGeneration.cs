@@ -26,7 +26,7 @@ public class LevelGeneration : UnityEngine.MonoBehaviour
 		// Inclusive bound: creates maxObjects + 1 segments at z = -5 through maxObjects - 5.
 		while (i <= maxObjects)
 		{
-			UnityEngine.Object.Instantiate(LevelPart, new Vector3((float)0, (float)0, (float)(i - 5)), Quaternion.identity);
+			UnityEngine.Object.Instantiate(LevelPart, new Vector3(0, 0, i - 5), Quaternion.identity);
 			i++;
 		}
 	}

@@ -25,7 +25,7 @@ public class LevelRotation : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		// Segments behind z = -6 stop rotating, so rings that have been passed stay still.
-		if (!(base.gameObject.transform.position.z < (float)(-6)))
+		if (!(base.gameObject.transform.position.z < -6))
 		{
 			if (direction < 1)
 			{

@@ -405,16 +405,16 @@ public class Level_GUI : UnityEngine.MonoBehaviour
 		}
 		// LoadScores is asynchronous. If the callback has not run yet, BestScore is still 0 at the
 		// check below, and any positive score is reported.
-		context.Board.LoadScores(new System.Action<bool>(new Level_GUI.ScoreLoadCallback(context).Invoke));
+		context.Board.LoadScores(new ScoreLoadCallback(context).Invoke);
 		if (context.BestScore < Points)
 		{
 			if (mode == 1)
 			{
-				Social.ReportScore((long)Points, "YOUR_ONE_MINUTE_LEADERBOARD_ID", new System.Action<bool>(HighScoreCheck));
+				Social.ReportScore(Points, "YOUR_ONE_MINUTE_LEADERBOARD_ID", HighScoreCheck);
 			}
 			else
 			{
-				Social.ReportScore((long)Points, "YOUR_ARCADE_LEADERBOARD_ID", new System.Action<bool>(HighScoreCheck));
+				Social.ReportScore(Points, "YOUR_ARCADE_LEADERBOARD_ID", HighScoreCheck);
 			}
 		}
 	}
